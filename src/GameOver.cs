@@ -86,7 +86,7 @@ public class GameOver : MonoBehaviour
         userId = GooglePlayGames.PlayGamesPlatform.Instance.GetUserDisplayName();
         // Reports the stored Score, not the distance used for the local highscore.
         long realscore = PlayerPrefs.GetInt("Score");
-        GooglePlayGames.PlayGamesPlatform.Instance.ReportScore(realscore, "YOUR_LEADERBOARD_ID", userId, (bool succes) => { });
+        GooglePlayGames.PlayGamesPlatform.Instance.ReportScore(realscore, GPGSIds.leaderboard_highscores, userId, (bool succes) => { });
         if(PlayerPrefs.GetFloat("Highscore") < sc.distance)
             PlayerPrefs.SetFloat("Highscore", (float)sc.distance);
     }

@@ -8,8 +8,8 @@ public class StopLoop : StateMachineBehaviour
     /// <summary>
     /// Clears "Bought" when the state exits, so the purchase animation can play again.
     /// </summary>
-    private void OnStateExit()
+    public override void OnStateExit(Animator animator, AnimatorStateInfo animatorStateInfo, int layerIndex)
     {
-        animt.SetBool("Bought", false);
+        animator.SetBool("Bought", false);
     }
 }
