@@ -28,6 +28,7 @@ public class GameScene
     {
         var scene = new GameScene();
         Engine.Load(scene.Create);
+        scene.Land(scene.box);
         return scene;
     }
 

@@ -21,7 +21,8 @@ for (int second = 1; second <= 30; second++)
     if (second == 9 && Ahead("Shield(Clone)") is GameObject shield) scene.Contact(shield);
     if (second == 29 && Ahead("ObstacleBox") is GameObject obstacle) scene.Contact(obstacle);
     for (int frame = 0; frame < 60; frame++) scene.Frame();
-    Console.WriteLine($"{second,2} s  z {scene.box.transform.position.z,6:0.0}  x {scene.box.transform.position.x,4:0.0}  " +
+    var at = scene.box.transform.position;
+    Console.WriteLine($"{second,2} s  z {at.z,6:0.0}  x {at.x,4:0.0}  y {at.y,4:0.0}  " +
         $"Score {PlayerPrefs.GetInt("Score"),3}  Level {PlayerPrefs.GetInt("Level")}  Crystals {PlayerPrefs.GetInt("Crystals")}  " +
         $"obstacles {Count("ObstacleBox")}  crystals {Count("Crystal(Clone)")}  ramps {Count("Ramp(Clone)")}  " +
         $"tunnels {Count("Tunnel(Clone)")}  shields {Count("Shield(Clone)")}  shield on {scene.over.shield}");
