@@ -107,8 +107,9 @@ public class GameScene
         var spawner = new GameObject("Spawner");
         spawner.Add<SpawnObstacles>(("box", box.transform), ("CubeMesh", new Mesh()), ("distance", 100), ("SpawnSpeed", 30))
             .Set(Named<Material>("mat1", "mat2", "mat3", "mat4", "mat5"));
-        var crystal = Engine.Prefab(new GameObject("Crystal"));
+        var crystal = new GameObject("Crystal");
         for (int i = 0; i < 4; i++) new GameObject("Part").Add<MeshRenderer>().transform.parent = crystal.transform;
+        Engine.Prefab(crystal);
         collectedText = new GameObject("Collected").Add<Text>();
         collectedAnimator = collectedText.gameObject.Add<Animator>();
         collectedSound = new GameObject("CollectedSound").Add<AudioSource>();
