@@ -304,7 +304,7 @@ namespace UnityEngine
     /// </summary>
     public static class Engine
     {
-        public const float fixedDeltaTime = 0.02f;
+        const float fixedDeltaTime = 0.02f;
         public static readonly List<GameObject> objects = new();
         internal static readonly List<Routine> routines = new();
         internal static readonly List<Object> doomed = new();
