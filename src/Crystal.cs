@@ -17,7 +17,7 @@ public class Crystal : MonoBehaviour
             // Destroy takes effect at the end of the frame, so the rest of this method still runs.
             Destroy(crystal);
 
-            if (PlayerPrefs.GetFloat("Score") < 1000)
+            if (PlayerPrefs.GetInt("Score") < 1000)
             {
                 // Sound 0, which an unset key also reads as, means sound is on.
                 if (PlayerPrefs.GetInt("Sound") == 0)
@@ -35,7 +35,7 @@ public class Crystal : MonoBehaviour
             }
 
             // The +2 band also requires the saved Distance to be under 2000.
-            if (PlayerPrefs.GetFloat("Score") > 1000 && PlayerPrefs.GetFloat("Distance") < 2000)
+            if (PlayerPrefs.GetInt("Score") > 1000 && PlayerPrefs.GetFloat("Distance") < 2000)
             {
                 if (PlayerPrefs.GetInt("Sound") == 0)
                 {
@@ -48,7 +48,7 @@ public class Crystal : MonoBehaviour
                 // player gets the crystal
                 PlayerPrefs.SetInt("Crystals", PlayerPrefs.GetInt("Crystals") + 2);
             }
-            if (PlayerPrefs.GetFloat("Score") > 2000)
+            if (PlayerPrefs.GetInt("Score") > 2000)
             {
                 if (PlayerPrefs.GetInt("Sound") == 0)
                 {

@@ -52,8 +52,11 @@ public class Movement : MonoBehaviour
 
     private void Jump()
     {
-        inAir = true;
-        rb.AddForce(0, jumpforce, 0);
+        if (inAir == false)
+        {
+            inAir = true;
+            rb.AddForce(0, jumpforce, 0);
+        }
     }
 
     /// <summary>

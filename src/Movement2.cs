@@ -84,8 +84,11 @@ public class Movement2 : MonoBehaviour
     }
     private void Jump()
     {
-        inAir = true;
-        rb.AddForce(0, jumpforce, 0);
+        if (inAir == false)
+        {
+            inAir = true;
+            rb.AddForce(0, jumpforce, 0);
+        }
     }
     /// <summary>
     /// Moves the box 2 units right over about 0.3 s. isTurning blocks another lane change until it

@@ -36,7 +36,9 @@ public class ShieldCollected : MonoBehaviour
 
     public void Collected()
     {
-        // Every pickup starts its own coroutine, so overlapping shields each run their own timer.
+        // A new pickup stops the running timer and starts the full 5 s again.
+        StopAllCoroutines();
+        animt.SetBool("ending",false);
         StartCoroutine(Wait());
     }
 }

@@ -51,15 +51,15 @@ public class SpawnObstacles : MonoBehaviour
 
             // Exactly 1000, 2000, 3000 and 4000 match no branch, so the level stays unchanged at
             // those scores.
-            if (PlayerPrefs.GetInt("Score") > 1000 && PlayerPrefs.GetFloat("Score") < 2000)
+            if (PlayerPrefs.GetInt("Score") > 1000 && PlayerPrefs.GetInt("Score") < 2000)
             {
                 PlayerPrefs.SetInt("Level",2);
             }
-            if (PlayerPrefs.GetInt("Score") > 2000 && PlayerPrefs.GetFloat("Score") < 3000)
+            if (PlayerPrefs.GetInt("Score") > 2000 && PlayerPrefs.GetInt("Score") < 3000)
             {
                 PlayerPrefs.SetInt("Level",3);
             }
-            if (PlayerPrefs.GetInt("Score") > 3000 && PlayerPrefs.GetFloat("Score") < 4000)
+            if (PlayerPrefs.GetInt("Score") > 3000 && PlayerPrefs.GetInt("Score") < 4000)
             {
                 PlayerPrefs.SetInt("Level",4);
             }

@@ -81,11 +81,12 @@ namespace UnityEngine
     }
 
     /// <summary>One number a key, in memory: what is saved as an int reads back as a float and the other way.</summary>
+    /// <summary>Each key keeps the type it was set with; reading it as the other type gives 0, as in the engine.</summary>
     public static class PlayerPrefs
     {
-        static readonly Dictionary<string, double> values = new();
-        public static int GetInt(string key) => (int)values.GetValueOrDefault(key);
-        public static float GetFloat(string key) => (float)values.GetValueOrDefault(key);
+        static readonly Dictionary<string, object> values = new();
+        public static int GetInt(string key) => values.GetValueOrDefault(key) is int value ? value : 0;
+        public static float GetFloat(string key) => values.GetValueOrDefault(key) is float value ? value : 0;
         public static void SetInt(string key, int value) => values[key] = value;
         public static void SetFloat(string key, float value) => values[key] = value;
         public static void DeleteAll() => values.Clear();
@@ -206,6 +207,7 @@ namespace UnityEngine
         internal bool started;
         public void StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
         public void StopCoroutine(IEnumerator routine) => Engine.routines.RemoveAll(r => r.routine == routine);
+        public void StopAllCoroutines() => Engine.routines.RemoveAll(r => r.owner == this);
     }
 
     public struct AnimatorStateInfo { }

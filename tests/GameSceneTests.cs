@@ -253,6 +253,17 @@ public class GameSceneTests : GameTest
         Assert.True(s.over.shield);
         Run(s, 2);
         Assert.False(s.sphere.enabled || s.shieldIcon.enabled || s.over.shield || fade.GetBool("ending"));
+
+        Teleport(s, 1000);
+        Run(s, 1.1f);
+        s.Contact(Find("Shield(Clone)"));
+        Run(s, 2);
+        Teleport(s, 2000);
+        Run(s, 1.1f);
+        s.Contact(Find("Shield(Clone)"));
+        Run(s, 2);
+        Assert.True(s.sphere.enabled && s.shieldIcon.enabled && s.over.shield);
+        Assert.False(fade.GetBool("ending"));
     }
 
     [Fact]
