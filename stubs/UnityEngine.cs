@@ -80,7 +80,6 @@ namespace UnityEngine
         public static float deltaTime = 1f / 60;
     }
 
-    /// <summary>One number a key, in memory: what is saved as an int reads back as a float and the other way.</summary>
     /// <summary>Each key keeps the type it was set with; reading it as the other type gives 0, as in the engine.</summary>
     public static class PlayerPrefs
     {
