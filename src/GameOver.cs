@@ -85,10 +85,9 @@ public class GameOver : MonoBehaviour
         GameOverMenu.SetActive(true);
         userId = GooglePlayGames.PlayGamesPlatform.Instance.GetUserDisplayName();
         // Reports the stored Score, not the distance used for the local highscore.
-        long realscore = PlayerPrefs.GetInt("Score");
-        GooglePlayGames.PlayGamesPlatform.Instance.ReportScore(realscore, GPGSIds.leaderboard_highscores, userId, (bool succes) => { });
+        GooglePlayGames.PlayGamesPlatform.Instance.ReportScore(PlayerPrefs.GetInt("Score"), GPGSIds.leaderboard_highscores, userId, (bool succes) => { });
         if(PlayerPrefs.GetFloat("Highscore") < sc.distance)
-            PlayerPrefs.SetFloat("Highscore", (float)sc.distance);
+            PlayerPrefs.SetFloat("Highscore", sc.distance);
     }
 
 
