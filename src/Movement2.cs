@@ -276,7 +276,7 @@ public class Movement2 : MonoBehaviour
             yield return new WaitForEndOfFrame();
         }
         yield return new WaitForSeconds(0.6f);
-        targetScale = new Vector3(1, 1, 1);
+        targetScale = Vector3.one;
 
         while (box.localScale != targetScale)
         {

@@ -92,7 +92,7 @@ public class SpawnRamp : MonoBehaviour
                 {
                     var Tunnel = Instantiate(tunnel,
                         new Vector3(0, tunnel_height, pos.position.z + distanceFromBox),
-                        Quaternion.Euler(0, 0, 0));
+                        Quaternion.identity);
                     // The jump pad sits 25 units in front of the tunnel entrance.
                     var JumpPad = Instantiate(jumppad,
                         new Vector3(0, 0.4f, pos.position.z + distanceFromBox- 25),
