@@ -74,46 +74,44 @@ public class SpawnObstacles : MonoBehaviour
                 // Example: distance 100, SpawnSpeed 20, player at z 101. The mark moves to 120 and
                 // the obstacle is placed at z 210.
                 distance += SpawnSpeed;
-                // This local box shadows the player field; this.box further down still refers to
-                // the player.
-                GameObject box = new GameObject("ObstacleBox");
-                box.AddComponent<MeshRenderer>();
-                MeshFilter mf = box.AddComponent<MeshFilter>();
-                box.AddComponent<BoxCollider>();
-                box.GetComponent<MeshRenderer>().receiveShadows = false;
-                box.GetComponent<MeshRenderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
-                box.AddComponent<Rigidbody>();
+                GameObject obstacle = new GameObject("ObstacleBox");
+                obstacle.AddComponent<MeshRenderer>();
+                MeshFilter mf = obstacle.AddComponent<MeshFilter>();
+                obstacle.AddComponent<BoxCollider>();
+                obstacle.GetComponent<MeshRenderer>().receiveShadows = false;
+                obstacle.GetComponent<MeshRenderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
+                obstacle.AddComponent<Rigidbody>();
 
                 if (PlayerPrefs.GetInt("Level") == 1)
                 {
-                    box.GetComponent<MeshRenderer>().material = mat1;
+                    obstacle.GetComponent<MeshRenderer>().material = mat1;
                 }
 
                 if (PlayerPrefs.GetInt("Level") == 2)
                 {
-                    box.GetComponent<MeshRenderer>().material = mat2;
+                    obstacle.GetComponent<MeshRenderer>().material = mat2;
                 }
                 if (PlayerPrefs.GetInt("Level") == 3)
                 {
-                    box.GetComponent<MeshRenderer>().material = mat3;
+                    obstacle.GetComponent<MeshRenderer>().material = mat3;
                 }
                 if (PlayerPrefs.GetInt("Level") == 4)
                 {
-                    box.GetComponent<MeshRenderer>().material = mat4;
+                    obstacle.GetComponent<MeshRenderer>().material = mat4;
                 }
                 if (PlayerPrefs.GetInt("Level") == 5)
                 {
-                    box.GetComponent<MeshRenderer>().material = mat5;
+                    obstacle.GetComponent<MeshRenderer>().material = mat5;
                 }
                 // Reads .material, which gives this renderer its own material instance.
-                box.GetComponent<MeshRenderer>().material.enableInstancing = true;
+                obstacle.GetComponent<MeshRenderer>().material.enableInstancing = true;
 
                 mf.sharedMesh = CubeMesh;
                 if (PlayerPrefs.GetInt("Level") == 5)
                 {
                     // From level 5 on, obstacles drop within ±1 unit of the player's x instead of
                     // into a fixed lane.
-                    x = this.box.position.x + Random.Range(-1f,1f);
+                    x = box.position.x + Random.Range(-1f,1f);
                 }
                 else
                 {
@@ -133,17 +131,17 @@ public class SpawnObstacles : MonoBehaviour
                         x = 2f;
                     }
                 }
-                box.tag = "Obstacle";
+                obstacle.tag = "Obstacle";
                 // Each obstacle starts 40 units up and 90 units ahead of the spawn mark, then
                 // falls with the downward push and a drag of 1.
-                box.GetComponent<Transform>().position = new Vector3(x, 40, distance+90);
-                box.GetComponent<Rigidbody>().AddForce(0,-2200,0);
-                box.GetComponent<Rigidbody>().drag = 1;
+                obstacle.GetComponent<Transform>().position = new Vector3(x, 40, distance+90);
+                obstacle.GetComponent<Rigidbody>().AddForce(0,-2200,0);
+                obstacle.GetComponent<Rigidbody>().drag = 1;
                 // Fallen receives its body, transform and object once all of them exist.
-                box.AddComponent<Fallen>();
-                box.GetComponent<Fallen>().rb = box.GetComponent<Rigidbody>();
-                box.GetComponent<Fallen>().box = box.GetComponent<Transform>();
-                box.GetComponent<Fallen>().obstacle = box;
+                obstacle.AddComponent<Fallen>();
+                obstacle.GetComponent<Fallen>().rb = obstacle.GetComponent<Rigidbody>();
+                obstacle.GetComponent<Fallen>().box = obstacle.GetComponent<Transform>();
+                obstacle.GetComponent<Fallen>().obstacle = obstacle;
             }
         }
     }
