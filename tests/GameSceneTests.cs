@@ -3,7 +3,7 @@ using GooglePlayGames;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1 to 10: the Game scene that the example builds, run frame by frame.
+// The Game scene that the example builds, run frame by frame.
 public class GameSceneTests : GameTest
 {
     // Puts the box on the track at z, as if it had run there.

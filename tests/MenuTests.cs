@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 11 to 15: the main menu's shop, crystal count, leaderboard and animation states.
+// The main menu's shop, crystal count, leaderboard and animation states.
 public class MenuTests : GameTest
 {
     [Fact]

@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 16 and 17: the tutorial scene and the small UI pieces.
+// The tutorial scene and the small UI pieces.
 public class TutorialTests : GameTest
 {
     static void StepUntil(System.Func<bool> done)
